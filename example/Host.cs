@@ -117,6 +117,7 @@ public static class Host
 		buttons.arrowButtons = Ui("ArrowButtons", inGame);
 		foreach (string arrow in new[] { "Left", "Right", "Down" })
 			Ui(arrow, buttons.arrowButtons.transform, typeof(Image));
+		buttons.arrowButtons.SetActive(false);
 
 		Transform over = screens[gameControl.State.GAMEOVER].transform;
 		Label<Colorinchos>("GameOverText", over).GetComponent<Text>().text = "GAME OVER";
@@ -229,7 +230,8 @@ public static class Host
 		var shown = control.HUD.GetComponent<Botones>().screens.Where(s => s && s.activeInHierarchy).Select(s => s.name).Distinct();
 		var text = new StringBuilder("state " + gameControl.currentState + ", screen " + string.Join(" ", shown) + "\n");
 		foreach (Text label in scene.Select(g => g.GetComponent<Text>()).Where(t => t != null))
-			text.Append("  " + label.gameObject.name + ": " + label.text.Replace("\n", " | ") + "\n");
+			text.Append("  " + label.gameObject.name + ": " + label.text.Replace("\n", " | ") + (label.color.ToString() != Color.white.ToString() ? " " + label.color : "") + "\n");
+		text.Append("  images: " + string.Join(", ", scene.Where(g => g.GetComponent<Image>() != null).Select(g => g.name + (g.GetComponent<Image>().sprite ? " " + g.GetComponent<Image>().sprite.name : ""))) + "\n");
 		GameObject player = GameObject.FindGameObjectWithTag("Player");
 		GameObject bar = scene.FirstOrDefault(g => g.name == "Bar(Clone)");
 		GameObject hole = scene.FirstOrDefault(g => g.name == "Hole(Clone)");

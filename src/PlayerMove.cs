@@ -209,8 +209,9 @@ public class PlayerMove : MonoBehaviour
 	void FixedUpdate ()
 	{
 		
-	  	// Copied every physics step for scripts that read PlayerMove.playerPosition.
+	  	// Copied every physics step; where the player last was is the continue point.
 	  	playerPosition = transform.position;
+	  	globales.coordContinue = playerPosition;
 
 		// The HUD shows speed as a positive number, so the negative fall speed is flipped.
 		globales.speedHUD = fallSpeed * -1;

@@ -52,11 +52,12 @@ public class StageName : MonoBehaviour {
 		
 		// stageNames needs an entry for each index that ProgController can store, up to 38, or
 		// this line throws.
-		message = stageNames[globales.currentChallengeIndex] + " " + globales.currentChallengeIndex;
+		// A local of its own, so message keeps the entering text for the next run.
+		string stage = stageNames[globales.currentChallengeIndex] + " " + globales.currentChallengeIndex;
 		
 		gameObject.GetComponent<UnityEngine.UI.Text>().text = "";
 		
-		foreach (char letter in message.ToCharArray()) {
+		foreach (char letter in stage.ToCharArray()) {
 			
 			gameObject.GetComponent<UnityEngine.UI.Text>().text += letter;
 			SoundManager.playTypeWriter ();

@@ -576,7 +576,8 @@ public class gameControl : MonoBehaviour
     }
     /// <summary>
     /// The bar, the controller and the players are removed before toGame so that they are created
-    /// fresh. toGame only creates the bar when none exists.
+    /// fresh. toGame only creates the bar and the player when none is held, and Destroy takes effect
+    /// at the end of the frame, so both references are dropped here.
     /// </summary>
     public void restartGame()
     {
@@ -584,6 +585,8 @@ public class gameControl : MonoBehaviour
         Destroy(currentBar);
         Destroy(currentCubesController);
         clearPlayer();
+        currentBar = null;
+        currentPlayer = null;
         this.toGame();
     }
     public void BackButton()
