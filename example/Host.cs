@@ -19,7 +19,7 @@ public static class Host
 	/// <summary>The globales fields that a trial sets by hand: nothing in the game changes them.</summary>
 	static string[] settable = { "controlsMode", "challengeIndex", "contadorChallenge", "sfxSwitch", "musicSwitch" };
 
-	static AudioClip Clip(string name) { return AudioClip.Create(name, 22050, 1, 44100, false); }
+	static AudioClip Clip(string name) { return AudioClip.Create(name, 4410, 1, 44100, false); }
 
 	static GameObject Make(string name, Transform parent, string tag, params Type[] components)
 	{

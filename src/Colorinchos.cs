@@ -11,10 +11,15 @@ public class Colorinchos : MonoBehaviour {
 
 	Text myText;
 	/// <summary>
-	/// Keeps the colouring loop from starting twice. It is cleared once play resumes, so the next
-	/// game over starts it again.
+	/// Keeps the colouring loop from starting twice. It is cleared once play resumes, or when the
+	/// text is hidden with its screen (Update does not run then), so the next game over starts it
+	/// again.
 	/// </summary>
 	bool triggeredCoroutine;
+
+	void OnDisable () {
+		triggeredCoroutine = false;
+	}
 
 
 	// Use this for initialization

@@ -161,6 +161,12 @@ namespace UnityEngine
 			return g;
 		}
 
+		internal static void Send(GameObject g, string message)
+		{
+			foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().Where(b => b.awoken).ToList())
+				Send(b, message);
+		}
+
 		static object Send(MonoBehaviour b, string message)
 		{
 			var key = (b.GetType(), message);

@@ -89,13 +89,16 @@ namespace UnityEngine
 			return Engine.Tree(this).Where(g => g.activeInHierarchy).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
 		}
 
+		/// <summary>Activating wakes what has not had Awake; deactivating sends OnDisable and ends coroutines.</summary>
 		public void SetActive(bool value)
 		{
+			List<GameObject> disabled = Engine.Tree(this).Where(g => g.activeInHierarchy && !value).ToList();
 			active = value;
 			if (value)
 				Engine.Wake(this);
-			else
-				Engine.StopInactiveRoutines();
+			foreach (GameObject g in disabled)
+				Engine.Send(g, "OnDisable");
+			Engine.StopInactiveRoutines();
 		}
 
 		public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
