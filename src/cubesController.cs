@@ -10,13 +10,13 @@ public class cubesController : MonoBehaviour
 
 	// Obstaculo, con tag Rock
 	public GameObject obstacle;
-	public float rowDistance = 60f;
-	public int perRow = 3;
-	public float halfWidth = 40f;
-	public float deployAhead = 600f;
+	const float rowDistance = 60f;
+	const int perRow = 3;
+	const float halfWidth = 40f;
+	const float deployAhead = 600f;
 
 	// Radio despejado alrededor del punto de continuar
-	public float clearRadius = 80f;
+	const float clearRadius = 80f;
 
 	float nextRowZ;
 
