@@ -66,7 +66,6 @@ namespace UnityEngine
 			components.Add(transform);
 		}
 
-
 		/// <summary>A serialized field of a [Serializable] class is created here, as the inspector would.</summary>
 		public Component AddComponent(Type type)
 		{
