@@ -6,7 +6,6 @@ using Xunit;
 /// <summary>Progression, challenge, decorations, sound and clean-up, in the example's scene.</summary>
 public class HudTests : Scene
 {
-	static GameObject Named(string name) { return Engine.SceneObjects().FirstOrDefault(g => g.name == name); }
 	static int Shown(string prefix) { return Engine.SceneObjects().Count(g => g.name.StartsWith(prefix)); }
 
 	[Fact]

@@ -7,8 +7,6 @@ using Xunit;
 /// <summary>The page manager's jobs, through the example's scene and its typed lines.</summary>
 public class PageTests : Scene
 {
-	static GameObject Player { get { return GameObject.FindGameObjectWithTag("Player"); } }
-	static GameObject Named(string name) { return Engine.SceneObjects().FirstOrDefault(g => g.name == name); }
 	static int Count(string text, string part) { return text.Split(part).Length - 1; }
 
 	[Fact]

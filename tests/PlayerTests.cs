@@ -5,7 +5,6 @@ using Xunit;
 /// <summary>The player's jobs: the forward slide, steering in each control mode, jump and land.</summary>
 public class PlayerTests : Scene
 {
-	static GameObject Player { get { return GameObject.FindGameObjectWithTag("Player"); } }
 	static Rigidbody Body { get { return Player.GetComponent<Rigidbody>(); } }
 	int Plays(string clip) { return log.ToString().Split("Player(Clone) plays " + clip).Length - 1; }
 

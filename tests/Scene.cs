@@ -41,6 +41,9 @@ public abstract class Scene : IDisposable
 		Do("wait 1");
 	}
 
+	protected static GameObject Player { get { return GameObject.FindGameObjectWithTag("Player"); } }
+	protected static GameObject Named(string name) { return Engine.SceneObjects().FirstOrDefault(g => g.name == name); }
+
 	protected string Do(string line)
 	{
 		string screen = Host.Do(line);

@@ -233,11 +233,8 @@ namespace UnityEngine
 			}
 			Run("Update");
 			foreach (Routine routine in routines.ToList())
-			{
-				StopInactiveRoutines();
 				if (routines.Contains(routine) && routine.frame < frameCount && Time.time + 0.0001f >= routine.wake && !Step(routine))
 					routines.Remove(routine);
-			}
 			foreach (GameObject g in doomed.ToList())
 			{
 				g.transform.parent?.children.Remove(g.transform);
