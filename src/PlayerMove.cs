@@ -255,7 +255,7 @@ public class PlayerMove : MonoBehaviour
 		else
 		{
 			// Evita que el jugador se mueva sobre el eje X al detenerse
-			GetComponent<Rigidbody>().AddForce(new Vector3 (Mathf.Clamp(GetComponent<Rigidbody>().velocity.x, 1.0f, 0.0f)
+			GetComponent<Rigidbody>().AddForce(new Vector3 (Mathf.Clamp(GetComponent<Rigidbody>().velocity.x, 0.0f, 0.0f)
 			                                                ,0.0f,
 			                                                0.0f
 			                                                ));
@@ -296,7 +296,7 @@ public class PlayerMove : MonoBehaviour
 					if ( fallSpeed < -38.0f )
 					{
 						// Decelera avance con giro
-						fallSpeed -= deccelerationTurn;
+						fallSpeed += deccelerationTurn;
 					}
 
 				}
@@ -322,7 +322,7 @@ public class PlayerMove : MonoBehaviour
 					if ( fallSpeed < -38.0f )
 					{
 						// Decelera avance con giro
-						fallSpeed -= deccelerationTurn;
+						fallSpeed += deccelerationTurn;
 					}
 
 					
@@ -391,7 +391,7 @@ public class PlayerMove : MonoBehaviour
 						if ( fallSpeed < -38.0f )
 					{
 						// Decelera avance con giro
-						fallSpeed -= deccelerationTurn;
+						fallSpeed += deccelerationTurn;
 					}
 					
 						// Down acts once per press because the flag is cleared here. Left and
@@ -411,7 +411,7 @@ public class PlayerMove : MonoBehaviour
 				foreach (Touch touch in Input.touches)
 				{
 					Touch g = Input.GetTouch(0);
-					Vector3 v = Camera.main.ScreenToWorldPoint(Input.GetTouch (0).position);
+					Vector3 v = Camera.main.ScreenToWorldPoint(touch.position);
 
 
 					// A touch left of the player steers left. Anything else, including exact
@@ -427,7 +427,7 @@ public class PlayerMove : MonoBehaviour
 						
 						if(fallSpeed < -38.0f )
 							{
-						fallSpeed -= deccelerationTurn;
+						fallSpeed += deccelerationTurn;
 							}
 
 					}else
@@ -441,7 +441,7 @@ public class PlayerMove : MonoBehaviour
 
 							if(fallSpeed < -38.0f)
 								{
-									fallSpeed -= deccelerationTurn;
+									fallSpeed += deccelerationTurn;
 								}
 					}
 

@@ -70,9 +70,7 @@ public class ProgController : MonoBehaviour {
 			globales.level = 5;
 			
 		}
-		// From here on the test is strictly greater, so exactly 3600 meters stays at level 5. The
-		// tiers below use greater-or-equal.
-		if (globales.totalLifeMeters >  (int)progression.SEIS) {//3600
+		if (globales.totalLifeMeters >= (int)progression.SEIS) {//3600
 			
 			prevProgression = progression.CINCO;
 			currentProgression = progression.SEIS;
@@ -80,7 +78,7 @@ public class ProgController : MonoBehaviour {
 			globales.level = 6;
 		}
 		
-		if (globales.totalLifeMeters > (int)progression.SIETE) {//4800
+		if (globales.totalLifeMeters >= (int)progression.SIETE) {//4800
 			
 			prevProgression = progression.SEIS;
 			currentProgression = progression.SIETE;
@@ -89,7 +87,7 @@ public class ProgController : MonoBehaviour {
 		}
 		
 		
-		if (globales.totalLifeMeters > (int)progression.OCHO) {//6600
+		if (globales.totalLifeMeters >= (int)progression.OCHO) {//6600
 			
 			prevProgression = progression.SIETE;
 			currentProgression = progression.OCHO;
@@ -97,7 +95,7 @@ public class ProgController : MonoBehaviour {
 			globales.level = 8;
 		}
 		
-		if (globales.totalLifeMeters > (int)progression.NUEVE) {//12000
+		if (globales.totalLifeMeters >= (int)progression.NUEVE) {//12000
 			
 			prevProgression = progression.OCHO;
 			currentProgression = progression.NUEVE;
@@ -406,9 +404,7 @@ public class ProgController : MonoBehaviour {
 			prevChallenge = challenge.DOS;
 			currentChallenge = challenge.DOS;
 			nextChallenge = challenge.DOS;
-			// Unlike every other block, index 39 stores 0 as the current challenge index.
-			// StageName reads this value, so the stage name shown comes from slot 0.
-			globales.currentChallengeIndex = 0;
+			globales.currentChallengeIndex = 39;
 		}
 
 		

@@ -50,7 +50,7 @@ public class StageName : MonoBehaviour {
 
 		yield return new WaitForSeconds (1);
 		
-		// stageNames needs an entry for each index that ProgController can store, up to 38, or
+		// stageNames needs an entry for each index that ProgController can store, up to 39, or
 		// this line throws.
 		// A local of its own, so message keeps the entering text for the next run.
 		string stage = stageNames[globales.currentChallengeIndex] + " " + globales.currentChallengeIndex;

@@ -389,7 +389,10 @@ public class gameControl : MonoBehaviour
             };
             Advertisement.Show(null, options);
         }
-        this.ContinueGameAfterAd();
+        else
+        {
+            this.ContinueGameAfterAd();
+        }
     }
     /// <summary>
     /// This puts the run back in INGAME, moves the bar behind the prefab position again, and uses
@@ -403,6 +406,10 @@ public class gameControl : MonoBehaviour
         currentState = State.INGAME;
         this.headUpDisplay.updateHUD();
 
+        if (!currentBar)
+        {
+            currentBar = Instantiate(this.bar);
+        }
         Vector3 coord = new Vector3(player.transform.position.x, player.transform.position.y, (player.transform.position.z - (offsetToBarReappear)));
         currentBar.transform.position = coord;
 
@@ -432,11 +439,6 @@ public class gameControl : MonoBehaviour
                 Vector3 coord3 = new Vector3(globales.coordContinue.x, 0f, globales.coordContinue.z);
                 currentPlayer = Instantiate(player, coord3, Quaternion.identity) as GameObject;
             }
-        }
-
-        if (!currentBar)
-        {
-            currentBar = Instantiate(this.bar);
         }
 
 
@@ -478,7 +480,7 @@ public class gameControl : MonoBehaviour
     {
         for (int t = 0; t < seconds; t++)
         {
-            yield return new WaitForSeconds(2f);
+            yield return new WaitForSeconds(1f);
         }
         yield return null;
     }

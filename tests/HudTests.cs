@@ -38,7 +38,7 @@ public class HudTests : Scene
 	[Theory]
 	[InlineData(new[] { 1, 4 }, 4, 50)]
 	[InlineData(new[] { 12, 5 }, 12, 60)]
-	[InlineData(new[] { 39 }, 0, 40)]
+	[InlineData(new[] { 39 }, 39, 40)]
 	public void TheHighestSetChallengeFlagWins(int[] flags, int index, int next)
 	{
 		foreach (int flag in flags)

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 
@@ -84,8 +85,11 @@ public class PageTests : Scene
 		Do("wait 1");
 		Vector3 point = globales.coordContinue;
 		Assert.Contains(GameObject.FindGameObjectsWithTag("Rock"), r => Mathf.Abs(r.transform.position.z - point.z) < 80f);
+		Advertisement.answer = ShowResult.Skipped;
+		Assert.StartsWith("state CONTINUE", Do("showAdToContinue"));
+		Advertisement.answer = ShowResult.Finished;
 		Assert.StartsWith("state PAUSE, screen PAUSE", Do("showAdToContinue"));
-		Assert.Contains("ad: none can be shown here", log.ToString());
+		Assert.Equal(2, Count(log.ToString(), "plays one shot startSnd"));
 		Assert.DoesNotContain(GameObject.FindGameObjectsWithTag("Rock"), r => Mathf.Abs(r.transform.position.z - point.z) < 80f);
 		Assert.Equal(new Vector3(point.x, 0f, point.z).ToString(), Player.transform.position.ToString());
 		Assert.Contains("hole none", Do("wait 3"));

@@ -83,6 +83,23 @@ public class PlayerTests : Scene
 		Assert.Equal(4, Plays("slide"));
 	}
 
+	[Theory]
+	[InlineData(0, "tilt -0.5")]
+	[InlineData(0, "tilt 0.5")]
+	[InlineData(1, "setDown")]
+	[InlineData(2, "touch 100")]
+	[InlineData(2, "touch 600")]
+	public void TurningBelowMinus38SlowsTheSlide(int mode, string turn)
+	{
+		globales.level = 2;
+		Do("set controlsMode " + mode);
+		Do("toGame");
+		PlayerMove move = Player.GetComponent<PlayerMove>();
+		move.fallSpeed = -100f;
+		Do(turn);
+		Assert.Equal(-100f - 0.7f * 0.7f + 1f, move.fallSpeed, 3);
+	}
+
 	[Fact]
 	public void AJumpScalesThePlayerAndTheLandingLeavesDustForFourteenFrames()
 	{

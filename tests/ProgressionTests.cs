@@ -7,10 +7,10 @@ public class ProgressionTests : Scene
 	[InlineData(200, 1, ProgController.progression.DOS)]
 	[InlineData(2399, 4, ProgController.progression.CINCO)]
 	[InlineData(2400, 5, ProgController.progression.SEIS)]
-	[InlineData(3600, 5, ProgController.progression.SEIS)]
-	[InlineData(3601, 6, ProgController.progression.SIETE)]
-	[InlineData(12000, 8, ProgController.progression.NUEVE)]
-	[InlineData(12001, 9, ProgController.progression.CERO)]
+	[InlineData(3599, 5, ProgController.progression.SEIS)]
+	[InlineData(3600, 6, ProgController.progression.SIETE)]
+	[InlineData(11999, 8, ProgController.progression.NUEVE)]
+	[InlineData(12000, 9, ProgController.progression.CERO)]
 	public void LevelOnBothSidesOfTheThresholds(int meters, int level, ProgController.progression next)
 	{
 		globales.totalLifeMeters = meters;

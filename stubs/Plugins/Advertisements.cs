@@ -1,4 +1,5 @@
-// Stand-in for Unity Ads (an ad service): no ad can be shown here, so every Show answers Failed.
+// Stand-in for Unity Ads (an ad service): no ad is shown here. Show answers at once with answer,
+// Finished (as if the ad were watched to its end) unless a test sets another.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -12,10 +13,12 @@ namespace UnityEngine.Advertisements
 
 	public static class Advertisement
 	{
+		public static ShowResult answer = ShowResult.Finished;
+
 		public static void Show(string placementId, ShowOptions showOptions)
 		{
-			Debug.Log("ad: none can be shown here");
-			showOptions.resultCallback?.Invoke(ShowResult.Failed);
+			Debug.Log("ad: none shown here, answered " + answer);
+			showOptions.resultCallback?.Invoke(answer);
 		}
 	}
 }
