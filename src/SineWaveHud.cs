@@ -24,10 +24,10 @@ public class  SineWaveHud: MonoBehaviour {
 		frequency = Random.Range (22, 23);
 		// One spacing step per dot, plus 1 pixel so the row covers the whole screen. population
 		// must not be 0 or the division throws. Example: 720 / 36 + 1 = 21.
-		diameter = (int) (Screen.width / population) + 1;
+		diameter = Screen.width / population + 1;
 		for (int i = 0; i < population; i++)
 		{
-			GameObject go = (GameObject)Instantiate(ballPrefab);
+			GameObject go = Instantiate(ballPrefab);
 			go.transform.SetParent(transform);
 			balls.Add(go);
 		}

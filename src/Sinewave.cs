@@ -17,7 +17,7 @@ public class Sinewave : MonoBehaviour {
 		// A fixed 26 dots, spaced one unit apart and pushed 30 units to the right of this object.
 		for (int i = 0; i < 26; i++)
 		{
-			GameObject go = (GameObject)Instantiate(ballPrefab);
+			GameObject go = Instantiate(ballPrefab);
 			balls.Add(go);
 		}
 	}

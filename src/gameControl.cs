@@ -204,7 +204,7 @@ public class gameControl : MonoBehaviour
             // The hole is placed 500 units behind the continue point and raised to a height of 40.
             // For example, coordContinue (10, 0, 3000) gives (10, 40, 2500).
             Vector3 coord = new Vector3(globales.coordContinue.x, 40f, (globales.coordContinue.z - 500f));
-            currentHole = Instantiate(holePrefab, coord, Quaternion.identity) as GameObject;
+            currentHole = Instantiate(holePrefab, coord, Quaternion.identity);
         }
     }
 
@@ -356,13 +356,13 @@ public class gameControl : MonoBehaviour
         if (!currentCubesController)
         {
             Vector3 coord = new Vector3(0, 0, -400);
-            currentCubesController = Instantiate(cubesControllerObj, coord, Quaternion.identity) as GameObject;
+            currentCubesController = Instantiate(cubesControllerObj, coord, Quaternion.identity);
         }
         else
         {
             Destroy(currentCubesController);
             Vector3 coord = new Vector3(0, 0, -400);
-            currentCubesController = Instantiate(cubesControllerObj, coord, Quaternion.identity) as GameObject;
+            currentCubesController = Instantiate(cubesControllerObj, coord, Quaternion.identity);
         }
     }
     void CreatePlayer()
@@ -371,7 +371,7 @@ public class gameControl : MonoBehaviour
         // picked one up by tag.
         if (!currentPlayer)
         {
-            currentPlayer = Instantiate(player, Vector3.zero, Quaternion.identity) as GameObject;
+            currentPlayer = Instantiate(player, Vector3.zero, Quaternion.identity);
         }
     }
 
@@ -432,12 +432,12 @@ public class gameControl : MonoBehaviour
             if (globales.playerFelt)
             {
                 Vector3 coord2 = new Vector3(0, 0, globales.coordContinue.z);
-                currentPlayer = Instantiate(player, coord2, Quaternion.identity) as GameObject;
+                currentPlayer = Instantiate(player, coord2, Quaternion.identity);
             }
             else
             {
                 Vector3 coord3 = new Vector3(globales.coordContinue.x, 0f, globales.coordContinue.z);
-                currentPlayer = Instantiate(player, coord3, Quaternion.identity) as GameObject;
+                currentPlayer = Instantiate(player, coord3, Quaternion.identity);
             }
         }
 
