@@ -410,7 +410,6 @@ public class PlayerMove : MonoBehaviour
 
 				foreach (Touch touch in Input.touches)
 				{
-					Touch g = Input.GetTouch(0);
 					Vector3 v = Camera.main.ScreenToWorldPoint(touch.position);
 
 
