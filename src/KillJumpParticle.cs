@@ -8,7 +8,7 @@ public class KillJumpParticle : MonoBehaviour
 	/// <summary>
 	/// Frames to live. Each loop pass waits about one frame, so the object lasts roughly 14 frames.
 	/// </summary>
-	int t = 14;
+	int framesToLive = 14;
 
 	IEnumerator Start ()
 	{
@@ -18,9 +18,9 @@ public class KillJumpParticle : MonoBehaviour
 		audio.pitch = 0.5f;
 		audio.Play ();
 
-		while ( t > 0 )
+		while ( framesToLive > 0 )
 		{
-			t--;
+			framesToLive--;
 			yield return new WaitForSeconds (0.0f);
 		}
 		Destroy(gameObject);

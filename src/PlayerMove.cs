@@ -459,11 +459,11 @@ public class PlayerMove : MonoBehaviour
 			isJumping = true;
 
 			// Above height 4 the body is scaled by y / 4, e.g. a height of 8 doubles its size.
-			float scaleDown = transform.position.y / 4;
+			float jumpScale = transform.position.y / 4;
 			
-			Vector3 scaleVector = new Vector3(scaleDown,
-			                                  scaleDown,
-			                                  scaleDown);
+			Vector3 scaleVector = new Vector3(jumpScale,
+			                                  jumpScale,
+			                                  jumpScale);
 
 			transform.localScale = scaleVector;
 		

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class RotateItself : MonoBehaviour {
 
-	int r;
+	int degreesPerSecond;
 
 
 	// Use this for initialization
@@ -10,14 +10,14 @@ public class RotateItself : MonoBehaviour {
 
 		// Each object draws its own speed once, an int from 1 to 99 degrees per second, since
 		// Random.Range on ints excludes the upper bound.
-		r = Random.Range (1, 100);
+		degreesPerSecond = Random.Range (1, 100);
 
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		// Scaling by deltaTime keeps the spin speed the same at any frame rate.
-		transform.Rotate(Vector3.up * r * Time.deltaTime);
+		transform.Rotate(Vector3.up * degreesPerSecond * Time.deltaTime);
 
 	}
 }

@@ -118,8 +118,8 @@ public class gameControl : MonoBehaviour
 
     void checkNoPlayers()
     {
-        GameObject[] player = GameObject.FindGameObjectsWithTag("Player");
-        if (player.Length < 1)
+        GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
+        if (players.Length < 1)
         {
             globales.dead = true;
         }
@@ -456,10 +456,10 @@ public class gameControl : MonoBehaviour
     /// </summary>
     public void selectPlayer()
     {
-        GameObject[] player = GameObject.FindGameObjectsWithTag("Player");
-        foreach (GameObject object1 in player)
+        GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
+        foreach (GameObject taggedPlayer in players)
         {
-            currentPlayer = object1.gameObject;
+            currentPlayer = taggedPlayer;
             currentPlayerStatic = currentPlayer;
             break;
         }
@@ -535,10 +535,10 @@ public class gameControl : MonoBehaviour
 
     public void destroyProps()
     {
-        GameObject[] melons = GameObject.FindGameObjectsWithTag("Rock");
-        foreach (GameObject melon in melons)
+        GameObject[] rocks = GameObject.FindGameObjectsWithTag("Rock");
+        foreach (GameObject rock in rocks)
         {
-            Destroy(melon);
+            Destroy(rock);
         }
     }
 
