@@ -5,7 +5,7 @@ using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The page manager's jobs, through the example's scene and its typed lines.</summary>
+/// <summary>The page manager's screens and runs, through the example's scene and its typed lines.</summary>
 public class PageTests : Scene
 {
 	static int Count(string text, string part) { return text.Split(part).Length - 1; }

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The player's jobs: the forward slide, steering in each control mode, jump and land.</summary>
+/// <summary>The player: the forward slide, steering in each control mode, jump and land.</summary>
 public class PlayerTests : Scene
 {
 	static Rigidbody Body { get { return Player.GetComponent<Rigidbody>(); } }
